@@ -102,16 +102,16 @@ internal class Mace : PlayerCarryableItem, IDrawable, IProjectileTracer
             // slam.
             if (maceChunk.ContactPoint.y != 0)
             {
-                slam = maceChunk.vel.y;
+                slam = maceChunk.vel.y * maceChunk.ContactPoint.y;
             }
 
             if (maceChunk.ContactPoint.x != 0)
             {
-                slam = maceChunk.vel.x;
+                slam = maceChunk.vel.x * maceChunk.ContactPoint.x;
             }
 
             // A nullable comparison is false when slam is null, so without a wall contact nothing
-            // happens. Negative speed into a wall also never passes.
+            // happens. Moving away from the wall gives a negative speed, which never passes.
             if (slam > 8)
             {
                 room.ScreenMovement(maceChunk.pos, maceChunk.vel, maceChunk.vel.magnitude / 4f);

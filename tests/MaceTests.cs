@@ -74,4 +74,69 @@ public class MaceTests
         Equal([0, 0, 0], scores);
     }
 
+    [Theory, InlineData(false), InlineData(true)]
+    public void DrawPlacesSpritesUntilDeletedOrInAnotherRoom(bool slated)
+    {
+        new RainWorld().PostModsInit();
+        var mace = NewMace();
+        var camera = new RoomCamera(mace.room);
+        var leaser = new RoomCamera.SpriteLeaser(mace, camera);
+        FSprite handle = leaser.sprites[1], head = leaser.sprites[0];
+        mace.maceChunk.pos = new(170, 90);
+        mace.DrawSprites(leaser, camera, 0.5f, new(10, 20));
+        Equal((0.2f, 1.2f, 1.1f, 60f, 70f, 90f, 110f, 120f, 90f), (handle.anchorY, handle.scale, head.scaleX, handle.x, handle.y, handle.rotation, head.x, head.y, head.rotation));
+        Equal([handle, head], camera.ReturnFContainer("Items").children);
+        (mace.slatedForDeletetion, camera.room) = (slated, slated ? mace.room : new Room());
+        mace.DrawSprites(leaser, camera, 1, default);
+        Empty(camera.ReturnFContainer("Items").children);
+    }
+
+    [Theory, InlineData(true, 1.5f), InlineData(false, 0f)]
+    public void SwingPushesHeadSidewaysAndPlayerBack(bool thrw, float push)
+    {
+        var mace = NewMace();
+        var player = Place(new Player(null), mace.room, 70, 90);
+        player.input[0] = new Player.InputPackage { thrw = thrw, x = 1 };
+        mace.grabbedBy.Add(new Creature.Grasp { grabber = player });
+        mace.Update(true);
+        Equal((new Vector2(push, 0), new Vector2(-3 * push, 0), new Vector2(-0.3f * push / 0.5f, 0)), (mace.maceChunk.vel, mace.firstChunk.vel, player.mainBodyChunk.vel));
+    }
+
+    [Theory]
+    [InlineData(1, 0, 12, 0, true)]
+    [InlineData(0, -1, 0, -12, true)]
+    [InlineData(1, 0, 8, 6, false)]
+    [InlineData(0, 0, 12, 0, false)]
+    [InlineData(-1, 0, 12, 0, false)]
+    [InlineData(1, 1, 0, 12, false)]
+    public void WallSlamShakesAndHalvesHeadSpeed(int contactX, int contactY, float vx, float vy, bool slams)
+    {
+        var mace = NewMace();
+        mace.maceChunk.ContactPoint = new(contactX, contactY);
+        mace.maceChunk.vel = new(vx, vy);
+        mace.Update(true);
+        Equal(slams ? [3f] : [], mace.room.screenShakes);
+        Equal(slams ? [SoundID.Spear_Bounce_Off_Wall] : [], mace.room.soundsPlayed);
+        Equal(new Vector2(vx, vy) / (slams ? 2 : 1), mace.maceChunk.vel);
+    }
+
+    [Theory]
+    [InlineData(12, false, 6)]
+    [InlineData(8, false, 0)]
+    [InlineData(12, true, 6)]
+    [InlineData(8, true, 0)]
+    public void HeadHitsCreatureChunkOrAppendageButHandleDoesNot(float speed, bool appendage, float damage)
+    {
+        var mace = NewMace();
+        var creature = Place(new Creature(null), mace.room, appendage ? 500 : 100, appendage ? 500 : 190);
+        creature.appendages.Add(new PhysicalObject.Appendage { segments = [new(90, 190)] });
+        mace.maceChunk.vel = new(speed, 0);
+        mace.Update(true);
+        bool bounced = damage > 0 && !appendage;
+        Equal((damage, damage * 4, new Vector2(bounced ? -6 : speed, 0)), (creature.damage, creature.stun, mace.maceChunk.vel));
+        Equal(bounced ? [SoundID.Big_Needle_Worm_Impale_Creature] : [], mace.room.soundsPlayed);
+        mace.maceChunk.vel = new(12, 0);
+        mace.Collide(creature, 0, 0);
+        Equal(damage, creature.damage);
+    }
 }
