@@ -24,7 +24,7 @@ public class AbstractPhysicalObject(World world, AbstractPhysicalObject.Abstract
     public EntityID ID = ID;
     public AbstractRoom Room => world.rooms[pos.room];
 
-    // The own body realizes nothing: this stand-in knows no type.
+    // Its own body realizes nothing: this stand-in knows no type.
     public virtual void Realize() => On.AbstractPhysicalObject.Call(this, self => { });
 
     public void RealizeInRoom()
