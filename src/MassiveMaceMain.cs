@@ -32,6 +32,7 @@ public class MassiveMaceMain : BaseUnityPlugin
         {
             AbstractMace mace = new AbstractMace(self.world, self.pos, self.ID);
             self.Room.AddEntity(mace);
+            self.Room.entities.Remove(self);
             mace.RealizeInRoom();
         }
     }

@@ -46,6 +46,7 @@ public class MaceTests
         new AbstractPhysicalObject(world, new("Rock", false), null, default, default).Realize();
         Empty(world.rooms[0].entities);
         var plain = new AbstractPhysicalObject(world, MaceFisob.Mace, null, new(0, 2, 3), new(0, 7));
+        plain.Room.AddEntity(plain);
         plain.Realize();
         var mace = IsType<AbstractMace>(Single(world.rooms[0].entities));
         var realized = (Mace)mace.realizedObject;
