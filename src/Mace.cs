@@ -54,11 +54,11 @@ internal class Mace : PlayerCarryableItem, IDrawable, IProjectileTracer
         AddToContainer(sLeaser, rCam, null);
     }
 
-    public virtual void AddToContainer(RoomCamera.SpriteLeaser sLeaser, RoomCamera rCam, FContainer newContatiner)
+    public virtual void AddToContainer(RoomCamera.SpriteLeaser sLeaser, RoomCamera rCam, FContainer newContainer)
     {
-        if (newContatiner == null)
+        if (newContainer == null)
         {
-            newContatiner = rCam.ReturnFContainer("Items");
+            newContainer = rCam.ReturnFContainer("Items");
         }
 
         // Adds sprites from last to first, so the handle is added before the head and the head
@@ -66,7 +66,7 @@ internal class Mace : PlayerCarryableItem, IDrawable, IProjectileTracer
         for (int i = sLeaser.sprites.Length - 1; i >= 0; i--)
         {
             sLeaser.sprites[i].RemoveFromContainer();
-            newContatiner.AddChild(sLeaser.sprites[i]);
+            newContainer.AddChild(sLeaser.sprites[i]);
         }
     }
 
@@ -129,16 +129,16 @@ internal class Mace : PlayerCarryableItem, IDrawable, IProjectileTracer
             Player.InputPackage input = player.input[0];
             if (input.thrw && (input.x != 0 || input.y != 0))
             {
-                Vector2 vector = RWCustom.Custom.PerpendicularVector(RWCustom.Custom.DirVec(firstChunk.pos, maceChunk.pos));
+                Vector2 push = RWCustom.Custom.PerpendicularVector(RWCustom.Custom.DirVec(firstChunk.pos, maceChunk.pos));
                 // Only horizontal input steers, pushing the head sideways of the shaft; input of
                 // vertical only adds nothing.
-                vector *= -input.x * 1.5f;
-                maceChunk.vel += vector;
+                push *= -input.x * 1.5f;
+                maceChunk.vel += push;
                 // The handle is pushed three times as hard the other way, so the mace pivots
                 // around its grip.
-                firstChunk.vel -= vector * 3f;
+                firstChunk.vel -= push * 3f;
                 // The player gets a recoil scaled down by body mass.
-                player.mainBodyChunk.vel -= vector * 0.3f / player.mainBodyChunk.mass;
+                player.mainBodyChunk.vel -= push * 0.3f / player.mainBodyChunk.mass;
             }
         }
 
@@ -157,11 +157,11 @@ internal class Mace : PlayerCarryableItem, IDrawable, IProjectileTracer
 
             if (collisionResult.onAppendagePos != null)
             {
-                float num = maceChunk.vel.magnitude;
+                float speed = maceChunk.vel.magnitude;
                 // Appendage hits need a head speed above 8; at 12 they deal 6 damage and 24 stun.
-                if (num > 8f)
+                if (speed > 8f)
                 {
-                    (collisionResult.obj as Creature).Violence(maceChunk, new Vector2?(maceChunk.vel / 2f), null, collisionResult.onAppendagePos, Creature.DamageType.Blunt, num / 2f, num * 2f);
+                    (collisionResult.obj as Creature).Violence(maceChunk, new Vector2?(maceChunk.vel / 2f), null, collisionResult.onAppendagePos, Creature.DamageType.Blunt, speed / 2f, speed * 2f);
                 }
             }
         }
@@ -173,11 +173,11 @@ internal class Mace : PlayerCarryableItem, IDrawable, IProjectileTracer
         if (myChunk == 1)
         {
             // Uses relative speed, so hitting a creature running at the mace counts more.
-            float magnitude = (maceChunk.vel - otherObject.bodyChunks[otherChunk].vel).magnitude;
-            if (magnitude > 8f && otherObject is Creature)
+            float speed = (maceChunk.vel - otherObject.bodyChunks[otherChunk].vel).magnitude;
+            if (speed > 8f && otherObject is Creature)
             {
                 Creature creature = otherObject as Creature;
-                creature.Violence(maceChunk, new Vector2?(maceChunk.vel / 2f), creature.bodyChunks[otherChunk], null, Creature.DamageType.Blunt, magnitude / 2f, magnitude * 2f);
+                creature.Violence(maceChunk, new Vector2?(maceChunk.vel / 2f), creature.bodyChunks[otherChunk], null, Creature.DamageType.Blunt, speed / 2f, speed * 2f);
                 // Reverses and halves the head's velocity so it bounces back off the creature.
                 maceChunk.vel = -maceChunk.vel / 2f;
                 room.PlaySound(SoundID.Big_Needle_Worm_Impale_Creature, maceChunk);
