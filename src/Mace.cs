@@ -129,7 +129,7 @@ internal class Mace : PlayerCarryableItem, IDrawable, IProjectileTracer
             Player.InputPackage input = player.input[0];
             if (input.thrw && (input.x != 0 || input.y != 0))
             {
-                Vector2 push = RWCustom.Custom.PerpendicularVector(RWCustom.Custom.DirVec(firstChunk.pos, maceChunk.pos));
+                Vector2 push = Custom.PerpendicularVector(Custom.DirVec(firstChunk.pos, maceChunk.pos));
                 // Only horizontal input steers, pushing the head sideways of the shaft; input of
                 // vertical only adds nothing.
                 push *= -input.x * 1.5f;
@@ -161,7 +161,7 @@ internal class Mace : PlayerCarryableItem, IDrawable, IProjectileTracer
                 // Appendage hits need a head speed above 8; at 12 they deal 6 damage and 24 stun.
                 if (speed > 8f)
                 {
-                    (collisionResult.obj as Creature).Violence(maceChunk, new Vector2?(maceChunk.vel / 2f), null, collisionResult.onAppendagePos, Creature.DamageType.Blunt, speed / 2f, speed * 2f);
+                    (collisionResult.obj as Creature).Violence(maceChunk, maceChunk.vel / 2f, null, collisionResult.onAppendagePos, Creature.DamageType.Blunt, speed / 2f, speed * 2f);
                 }
             }
         }
@@ -177,7 +177,7 @@ internal class Mace : PlayerCarryableItem, IDrawable, IProjectileTracer
             if (speed > 8f && otherObject is Creature)
             {
                 Creature creature = otherObject as Creature;
-                creature.Violence(maceChunk, new Vector2?(maceChunk.vel / 2f), creature.bodyChunks[otherChunk], null, Creature.DamageType.Blunt, speed / 2f, speed * 2f);
+                creature.Violence(maceChunk, maceChunk.vel / 2f, creature.bodyChunks[otherChunk], null, Creature.DamageType.Blunt, speed / 2f, speed * 2f);
                 // Reverses and halves the head's velocity so it bounces back off the creature.
                 maceChunk.vel = -maceChunk.vel / 2f;
                 room.PlaySound(SoundID.Big_Needle_Worm_Impale_Creature, maceChunk);

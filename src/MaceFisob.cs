@@ -30,9 +30,7 @@ internal class MaceFisob : Fisob
     public override AbstractPhysicalObject Parse(World world, EntitySaveData entitySaveData, SandboxUnlock? unlock)
     {
         // Create new AbstractMace object and return it
-        AbstractMace abstractMace = new AbstractMace(world, entitySaveData.Pos, entitySaveData.ID);
-
-        return abstractMace;
+        return new AbstractMace(world, entitySaveData.Pos, entitySaveData.ID);
     }
 
     public override ItemProperties Properties(PhysicalObject forObject)

@@ -25,7 +25,7 @@ public class MassiveMaceMain : BaseUnityPlugin
 
     private void RealizeHook(On.AbstractPhysicalObject.orig_Realize orig, AbstractPhysicalObject self)
     {
-        orig.Invoke(self);
+        orig(self);
         // Catches mace entities realized through a plain AbstractPhysicalObject, for example when
         // loaded without Parse, and swaps in an AbstractMace.
         if (self.realizedObject == null && self.type == MaceFisob.Mace && self is not AbstractMace)
@@ -39,7 +39,7 @@ public class MassiveMaceMain : BaseUnityPlugin
 
     public void Resource(On.RainWorld.orig_PostModsInit orig, RainWorld self)
     {
-        orig.Invoke(self);
+        orig(self);
         // Loads the atlas after all mods initialise so the sprite names used in InitiateSprites
         // exist.
         Futile.atlasManager.LoadAtlas("Atlases/Massive_Fucking_Mace");
